@@ -8,7 +8,7 @@ namespace SeltaVik
     /// Holds the chosen printer and license key. IssuePageVM subscribes to its PropertyChanged only
     /// while EnableUpdateView is set to true.
     /// </summary>
-    [ImplementPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public sealed class AppData : Bindable
     {
         private string _printerName;

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using PropertyChanged;
 namespace SeltaVik
 {
-    [ImplementPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     /// <summary>
     /// PropertyChanged.Fodyを使っているため、PropertyChangedの発行は、各setterにある
     /// SetProp("xxxx"）で行われている。

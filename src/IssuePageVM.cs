@@ -17,7 +17,7 @@ using SeltaVik.Properties;
 
 namespace SeltaVik
 {
-    [ImplementPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public class IssuePageVM : Bindable
     {
         public ICommand PrintCommand { get; private set; }

@@ -2,7 +2,7 @@ using PropertyChanged;
 
 namespace SeltaVik
 {
-    [ImplementPropertyChanged]
+    [AddINotifyPropertyChangedInterface]
     public class MainWindowVM : Bindable
     {
         public MainWindowVM()
