@@ -42,12 +42,16 @@ namespace SeltaVik
         {
             get
             {
-                LocalPrintServer localPrintServer = new LocalPrintServer();
-                PrintQueueCollection localPrinterCollection
-                    = localPrintServer.GetPrintQueues();
-                IList<string> installedPrinters = localPrinterCollection
-                    .Select(s => s.FullName).ToList();
-                return installedPrinters;
+                // The server, the collection and each queue hold native print handles, so all are
+                // disposed once the names are read.
+                using (LocalPrintServer localPrintServer = new LocalPrintServer())
+                using (PrintQueueCollection localPrinterCollection
+                    = localPrintServer.GetPrintQueues())
+                {
+                    IList<string> installedPrinters = localPrinterCollection
+                        .Select(s => { using (s) { return s.FullName; } }).ToList();
+                    return installedPrinters;
+                }
             }
         }
 

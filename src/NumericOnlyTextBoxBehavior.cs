@@ -35,11 +35,14 @@ namespace SeltaVik
             if (textBox != null)
             {
                 // Removing before adding keeps one subscription each, even if Enabled is set
-                // several times.
+                // several times; false leaves none, so filtering stops.
                 textBox.KeyDown -= new KeyEventHandler(textBox_KeyDown);
-                textBox.KeyDown += new KeyEventHandler(textBox_KeyDown);
                 textBox.TextChanged -= new TextChangedEventHandler(textBox_TextChanged);
-                textBox.TextChanged += new TextChangedEventHandler(textBox_TextChanged);
+                if ((bool)e.NewValue)
+                {
+                    textBox.KeyDown += new KeyEventHandler(textBox_KeyDown);
+                    textBox.TextChanged += new TextChangedEventHandler(textBox_TextChanged);
+                }
             }
         }
 
