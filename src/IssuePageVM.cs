@@ -48,9 +48,8 @@ namespace SeltaVik
                 using (PrintQueueCollection localPrinterCollection
                     = localPrintServer.GetPrintQueues())
                 {
-                    IList<string> installedPrinters = localPrinterCollection
+                    return localPrinterCollection
                         .Select(s => { using (s) { return s.FullName; } }).ToList();
-                    return installedPrinters;
                 }
             }
         }
@@ -60,9 +59,8 @@ namespace SeltaVik
             get
             {
                 Assembly asm = Assembly.GetExecutingAssembly();
-                var p = Attribute.GetCustomAttribute(asm, typeof(AssemblyProductAttribute));
-                var p2 = p as AssemblyProductAttribute;
-                return String.Format("{0}/{1}", p2.Product, asm.GetName().Version);
+                var product = Attribute.GetCustomAttribute(asm, typeof(AssemblyProductAttribute)) as AssemblyProductAttribute;
+                return String.Format("{0}/{1}", product.Product, asm.GetName().Version);
             }
         }
         public AppData AppData { get; private set; }
