@@ -186,7 +186,7 @@ namespace SeltaVik
             using (var aesCs = new AesCryptoServiceProvider())
             {
                 aesCs.BlockSize = aes256IV.Length * 8;
-                aesCs.KeySize = aes256key.Length * 8; ;
+                aesCs.KeySize = aes256key.Length * 8;
                 aesCs.Mode = CipherMode.CBC;
                 aesCs.Padding = PaddingMode.PKCS7;
                 aesCs.IV = aes256IV;
@@ -208,15 +208,15 @@ namespace SeltaVik
             if (decryptedBuff.Length > 0)
             {
                 var ar = Assembly.Load(decryptedBuff);
-                object reiobj = ar.CreateInstance("ESPrintLibraryInner.PrintLibrary");
-                Type t = reiobj.GetType();
+                object printLibrary = ar.CreateInstance("ESPrintLibraryInner.PrintLibrary");
+                Type t = printLibrary.GetType();
                 // A new StdReceipt bound to the same view model is printed, not the one on screen.
                 var stdReceipt = new StdReceipt();
                 stdReceipt.DataContext = iP.IssuePageVM.StdReceiptVM;
 
                 // Calls Print(printerName, jobName, visual). The job name is "receipt_" plus a
                 // 14-digit local timestamp.
-                t.InvokeMember("Print", BindingFlags.InvokeMethod, null, reiobj, new object[] { iP.IssuePageVM.AppData.PrinterName, String.Format("receipt_{0}", DateTime.Now.ToString("yyyyMMddHHmmss")), stdReceipt });
+                t.InvokeMember("Print", BindingFlags.InvokeMethod, null, printLibrary, new object[] { iP.IssuePageVM.AppData.PrinterName, String.Format("receipt_{0}", DateTime.Now.ToString("yyyyMMddHHmmss")), stdReceipt });
                 // The last number and printer are recorded only after Print returns without
                 // throwing.
                 Settings.Default.LastReceiptNumber = iP.IssuePageVM.StdReceiptVM.ReceiptData.Number;
